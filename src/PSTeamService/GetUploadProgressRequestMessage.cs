@@ -1,0 +1,40 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.ServiceModel;
+
+namespace beldeVan.PSTeamService
+{
+	[DebuggerStepThrough]
+	[GeneratedCode("System.ServiceModel", "3.0.0.0")]
+	[MessageContract(WrapperName = "GetUploadProgressRequestMessage", WrapperNamespace = "http://psteamwcf/", IsWrapped = true)]
+	public class GetUploadProgressRequestMessage
+	{
+		[MessageBodyMember(Namespace = "http://psteamwcf/", Order = 0)]
+		public int DocumentTaskFastViewVersion;
+
+		[MessageBodyMember(Namespace = "http://psteamwcf/", Order = 1)]
+		public string FileName;
+
+		[MessageBodyMember(Namespace = "http://psteamwcf/", Order = 2)]
+		public string ReferenceID;
+
+		[MessageBodyMember(Namespace = "http://psteamwcf/", Order = 3)]
+		public string TaskCode;
+
+		[MessageBodyMember(Namespace = "http://psteamwcf/", Order = 4)]
+		public string Token;
+
+		public GetUploadProgressRequestMessage()
+		{
+		}
+
+		public GetUploadProgressRequestMessage(int DocumentTaskFastViewVersion, string FileName, string ReferenceID, string TaskCode, string Token)
+		{
+			this.DocumentTaskFastViewVersion = DocumentTaskFastViewVersion;
+			this.FileName = FileName;
+			this.ReferenceID = ReferenceID;
+			this.TaskCode = TaskCode;
+			this.Token = Token;
+		}
+	}
+}
