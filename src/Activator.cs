@@ -3,7 +3,7 @@ using System.ServiceModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using beldeVan.AlbeVoSecureService;
+using beldeVan.PSTeamSecureService;
 
 namespace beldeVan
 {

@@ -488,7 +488,7 @@ namespace beldeVan
                                 // Requires exactly one root node and a valid document type;
                                 // otherwise only the handle is set.
                                 if (paths.Count > 0 && treeView.Nodes != null && treeView.Nodes.Count == 1
-                                    && trgItem.DocumentType != DocumentInfo.DocType.INVALID)
+                                    && trgItem.DocumentType != DocumentInfo.DocType.UNKNOWN)
                                 {
                                     for (int i = 0; i < paths.Count; i++)
                                     {

@@ -133,6 +133,7 @@ namespace beldeVan
       UNCHANGED = 0,
       CHECKED_OUT = 1,
       CHECKED_IN = 2,
+      TEMPLATE = 3,
     }
 
     protected DocumentStatus _docStatus;

@@ -620,7 +620,7 @@ namespace beldeVan
 
                                                 if (Field != null && ((Byte)Field.Val) < (Byte)(DocumentInfo.DocumentStatus.TEMPLATE))
                                                 {
-                                                    diChild = new DocumentInfo(fields[i]);
+                                                    diChild = new DocumentInfo(fields[i], null, psc);
 
                                                     if ((diChild.DocumentType & DocumentInfo.DocType.DOCUMENT) == DocumentInfo.DocType.DOCUMENT)
                                                         psc.GetDocumentInfo(ref diChild, false);
@@ -658,7 +658,7 @@ namespace beldeVan
 
                                                 if (Field != null && ((Byte)Field.Val) < (Byte)(DocumentInfo.DocumentStatus.TEMPLATE))
                                                 {
-                                                    diChild = new DocumentInfo(fields[i]);
+                                                    diChild = new DocumentInfo(fields[i], null, psc);
 
                                                     if ((diChild.DocumentType & DocumentInfo.DocType.DOCUMENT) == DocumentInfo.DocType.DOCUMENT)
                                                         psc.GetDocumentInfo(ref diChild, false);
@@ -1060,7 +1060,7 @@ namespace beldeVan
         {
             ErrorCode err = ResetError();
 
-            if (a_di != null && a_di.DocumentType == DocumentInfo.DocType.NONE && !String.IsNullOrEmpty(a_di.TaskCode))
+            if (a_di != null && a_di.DocumentType == DocumentInfo.DocType.UNKNOWN && !String.IsNullOrEmpty(a_di.TaskCode))
             {
                 a_di.DocumentType = DocumentInfo.GetType(a_di.TaskCode);
             }

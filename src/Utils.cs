@@ -12,7 +12,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Xml;
 using System.Diagnostics;
-using beldeVan.AlbeVoSecureService;
+using beldeVan.PSTeamSecureService;
 using System.Text.RegularExpressions;
 
 namespace beldeVan
@@ -117,7 +117,7 @@ namespace beldeVan
         protected IntPtr _handle;
     }
 
-    public class Utils
+    public static class Utils
     {
         [DllImport("user32.dll",
             EntryPoint = "SendMessage",
@@ -198,7 +198,7 @@ namespace beldeVan
         /// An XmlNode[] of exactly two nodes yields the second node's Value; any other value uses
         /// ToString, and a missing field gives an empty string.
         /// </summary>
-        public static String GetFieldValueString( Field[] a_fields, string a_fieldName)
+        public static String GetFieldValueString(this Field[] a_fields, string a_fieldName)
         {
             string result = string.Empty;
             object val = GetFieldValue(a_fields, a_fieldName);
@@ -224,7 +224,7 @@ namespace beldeVan
         /// Name match ignores case; it scans from the end, so with duplicate names the last one
         /// wins.
         /// </summary>
-        public static object GetFieldValue(Field[] a_fields, string a_fieldName)
+        public static object GetFieldValue(this Field[] a_fields, string a_fieldName)
         {
             if (!String.IsNullOrEmpty(a_fieldName) && a_fields != null)
             {
@@ -276,7 +276,7 @@ namespace beldeVan
         /// Keys ignore case and a repeated key keeps its last value; e.g. "a:1; b:2;" gives a=1,
         /// b=2. Values keep any quotes and trailing spaces.
         /// </summary>
-        public static Dictionary<string, string> ParseAlbeVoIDProperty( string a_propVal )
+        public static Dictionary<string, string> ParsePSTeamIDProperty( string a_propVal )
         {
             Dictionary<string, string> result = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             // parse for string of format: "lockerId:"XYZ"; loinId:"ABC"; "

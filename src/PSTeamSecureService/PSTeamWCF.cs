@@ -1,4 +1,4 @@
-namespace beldeVan.AlbeVoSecureService {
+namespace beldeVan.PSTeamSecureService {
     using System;
     
     
