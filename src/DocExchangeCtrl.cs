@@ -12,8 +12,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.Threading;
 
-using PSTeamConnector;
-
 #endregion
 
 namespace beldeVan
@@ -1244,7 +1242,13 @@ namespace beldeVan
                     rectRevert.Width = listViewInfo.Columns[0].Width - offset - offset;
                 }
 
-                ProgressBarRenderer.DrawHorizontalBar(e.Graphics, rectRevert);
+                // Without visual styles, as under Mono, the renderer throws; a plain frame and bar
+                // stand in for it.
+                bool styled = ProgressBarRenderer.IsSupported;
+                if (styled)
+                    ProgressBarRenderer.DrawHorizontalBar(e.Graphics, rectRevert);
+                else
+                    ControlPaint.DrawBorder3D(e.Graphics, rectRevert, Border3DStyle.SunkenOuter);
                 Rectangle rectShow = rectRevert;
                 rectShow.Inflate(-2, -2); // For the " |" effect, I wanted blue chunks separated with thin white gaps.
 
@@ -1252,7 +1256,10 @@ namespace beldeVan
                 // by the transferred share.
                 rectShow.Width = progData.GetWidth(rectShow.Width);
 
-                ProgressBarRenderer.DrawHorizontalChunks(e.Graphics, rectShow);
+                if (styled)
+                    ProgressBarRenderer.DrawHorizontalChunks(e.Graphics, rectShow);
+                else
+                    e.Graphics.FillRectangle(SystemBrushes.Highlight, rectShow);
                 // draw text under progress bar
                 ListView list = (ListView)sender;
                 TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter;

@@ -9,7 +9,7 @@ namespace beldeVan
         CHECKIN,
         CHECKOUT,
         REPLY,
-        CHECKIN_REPLY
+        CHECKIN_REPLY = CHECKIN | REPLY
     }
 
 }
