@@ -1932,6 +1932,11 @@ namespace beldeVan
                         // recurse call
                         LoadNode(ref nextNode, nextCallback);
                     }
+                    else if (nextCallback != null)
+                    {
+                        // a request without a node starts the generic worker
+                        nextCallback();
+                    }
 
                     // The callback runs only after a successful load. On an auth or call failure
                     // it is dropped.
@@ -2061,22 +2066,23 @@ namespace beldeVan
                 {
                     callback();
                 }
+            }
 
-                BackgroundTask newTask = null;
-                lock (_backgroundTasks)
+            // The queue goes on after tasks without a callback too.
+            BackgroundTask newTask = null;
+            lock (_backgroundTasks)
+            {
+                if (_backgroundTasks.Count > 0)
                 {
-                    if (_backgroundTasks.Count > 0)
-                    {
-                        newTask = _backgroundTasks[0];
-                        _backgroundTasks.RemoveAt(0);
-                    }
+                    newTask = _backgroundTasks[0];
+                    _backgroundTasks.RemoveAt(0);
                 }
+            }
 
-                if (newTask != null)
-                {
-                    genericBackgroundWorker.RunWorkerAsync(
-                        new Action[] { newTask.Method, newTask.Callback });
-                }
+            if (newTask != null)
+            {
+                genericBackgroundWorker.RunWorkerAsync(
+                    new Action[] { newTask.Method, newTask.Callback });
             }
         }
 

@@ -320,11 +320,6 @@ namespace beldeVan
                 }
                 for (int i = 0; i < a_mainList.Length; i++)
                 {
-                    // Once every new entry is matched, the remaining main entries are neither
-                    // removed nor compared.
-                    if (addToMainList.Count <= 0)
-                        break;
-
                     bool bFound = false;
                     foreach (string key in addToMainList.Keys)
                     {
