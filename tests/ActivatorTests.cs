@@ -122,5 +122,73 @@ namespace beldeVan.Tests
                 }
             });
         }
+
+        [Fact]
+        public void ClosingThePanel_RaisesOnClosed()
+        {
+            UiThread.Run(() =>
+            {
+                using (Form host = new Form())
+                {
+                    Activator activator = new Activator();
+                    MasterCtrl master = Show(activator, host);
+                    int closed = 0;
+                    activator.OperationEvents.OnClosed += () => closed++;
+
+                    master.FindForm().Close();
+
+                    Assert.Equal(1, closed);
+                }
+            });
+        }
+
+        [Fact]
+        public void AskComments_OkStoresTheReply_CancelKeepsIt()
+        {
+            UiThread.Run(() =>
+            {
+                using (Form host = new Form())
+                {
+                    MasterCtrl master = Show(new Activator(), host);
+                    master.ReplyText = "old";
+                    master.ReplyAssigneeList = "ann";
+
+                    Assert.False(Answer(master, "ignored", DialogResult.Cancel));
+                    Assert.Equal("old", master.ReplyData.ReplyText);
+                    Assert.Equal("ann", master.ReplyData.Assignees);
+
+                    // No server lists the topic's users here, so nobody stays ticked.
+                    Assert.True(Answer(master, "please check the sole", DialogResult.OK));
+                    Assert.Equal("please check the sole", master.ReplyText);
+                    Assert.Equal(string.Empty, master.ReplyAssigneeList);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Runs AskComments, and once its dialog is up types the reply and presses a button.
+        /// </summary>
+        static bool Answer(MasterCtrl a_master, string a_reply, DialogResult a_button)
+        {
+            string prefilled = null, expected = a_master.ReplyText;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    TextBox reply = dialog.Controls.OfType<TextBox>().Single();
+                    prefilled = reply.Text;
+                    reply.Text = a_reply;
+                    dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.Cast<Button>()
+                        .Single(b => b.DialogResult == a_button).PerformClick();
+                }
+            };
+            timer.Start();
+            bool answer = a_master.AskComments();
+            Assert.Equal(expected, prefilled);
+            return answer;
+        }
     }
 }
