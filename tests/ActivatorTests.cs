@@ -124,6 +124,24 @@ namespace beldeVan.Tests
         }
 
         [Fact]
+        public void DocumentView_WhoseTreeLoadIsRefused_SendsTheUserToLogon()
+        {
+            UiThread.Run(() =>
+            {
+                using (Form host = new Form())
+                {
+                    MasterCtrl master = Show(new Activator(), host);
+
+                    master.InitControlsByMode(Mode.DOCUMENT_VIEW, true);
+
+                    Assert.IsType<DocViewCtrl>(ShownView(master));
+                    Assert.True(UiThread.PumpUntil(() => ShownView(master) is LogonCtrl));
+                    Assert.StartsWith("Failed Authentication", Text(ShownView(master), "labelError"));
+                }
+            });
+        }
+
+        [Fact]
         public void ClosingThePanel_RaisesOnClosed()
         {
             UiThread.Run(() =>

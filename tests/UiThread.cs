@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
@@ -6,31 +7,55 @@ using System.Windows.Forms;
 namespace beldeVan.Tests
 {
     /// <summary>
-    /// Runs a test body on a thread of its own that owns the windows it makes, as the host's UI
-    /// thread does, and pumps that thread's messages while the test waits.
+    /// Runs test bodies on one thread that owns the windows they make, as the host's UI thread
+    /// does, and pumps its messages while a test waits. Mono's WinForms posts completions through a
+    /// control of the first thread that used them, so every test uses the same thread.
     /// </summary>
     static class UiThread
     {
-        public static void Run(Action a_body)
+        static readonly BlockingCollection<Action> _bodies = new BlockingCollection<Action>();
+
+        static UiThread()
         {
-            Exception error = null;
             Thread thread = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                // An exception in a window's message would otherwise open a dialog and wait.
-                Application.ThreadException += (sender, e) => error = error ?? e.Exception;
-                try
+                foreach (Action body in _bodies.GetConsumingEnumerable())
                 {
-                    a_body();
-                }
-                catch (Exception e)
-                {
-                    error = e;
+                    body();
                 }
             });
+            thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            thread.Join();
+        }
+
+        public static void Run(Action a_body)
+        {
+            Exception error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                _bodies.Add(() =>
+                {
+                    // An exception in a window's message would otherwise open a dialog and wait.
+                    ThreadExceptionEventHandler handler = (sender, e) => error = error ?? e.Exception;
+                    Application.ThreadException += handler;
+                    try
+                    {
+                        a_body();
+                    }
+                    catch (Exception e)
+                    {
+                        error = error ?? e;
+                    }
+                    finally
+                    {
+                        Application.ThreadException -= handler;
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
             if (error != null)
             {
                 throw new Exception(error.Message, error);
