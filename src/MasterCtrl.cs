@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace beldeVan
@@ -176,11 +175,6 @@ namespace beldeVan
         public OnPrepareFileUploadHandler OnPrepareFileUpload { get; set; }
         public OnProcessDocumentItemSelectedHandler OnProcessDocumentItemSelected { get; set; }
         public OnCancelHandler OnCancel { get; set; }
-
-        internal DocViewCtrl DocViewCtrl
-        {
-            get { return _docViewCtrl; }
-        }
 
         private Control[] Views
         {
