@@ -359,7 +359,7 @@ namespace beldeVan
             }
             set
             {
-                if (_doCheckOut)
+                if (!_doCheckOut)
                 {
                     PathToSaveTemp = value;
                     return;

@@ -24,6 +24,25 @@ namespace beldeVan.Tests
         }
 
         [Fact]
+        public void DocExchangeCtrl_PathToSave_KeepsOnePathForViewsAndOneForCheckOuts()
+        {
+            UiThread.Run(() =>
+            {
+                using (DocExchangeCtrl download = new DocExchangeCtrl(null, DocExchangeCtrl.OpMode.DOWNLOAD))
+                {
+                    download.DoCheckOut = false;
+                    download.PathToSave = "/views";
+                    download.DoCheckOut = true;
+                    download.PathToSave = "/store";
+
+                    Assert.Equal("/store\\", download.PathToSave);
+                    download.DoCheckOut = false;
+                    Assert.Equal("/views\\", download.PathToSave);
+                }
+            });
+        }
+
+        [Fact]
         public void VersionInfo_NamesTheVersion_AndTellsWhoHasTheFile()
         {
             VersionInfo version = new VersionInfo("sole.stl", "ann", 1536, 3, new DateTime(2026, 1, 1));
