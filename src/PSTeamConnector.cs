@@ -1328,7 +1328,7 @@ namespace beldeVan
                             RenewService();
                             using (FileStream sourceFileStream = new System.IO.FileStream(a_filePath, FileMode.Open, FileAccess.Read))
                             {
-                                Guid contentID = new Guid();
+                                Guid contentID = Guid.NewGuid();
                                 String strContentID = contentID.ToString();
                                 int numTries = _numDownloadTries;
                                 bool isTryAgain = false;
@@ -1438,7 +1438,7 @@ namespace beldeVan
                                     else
                                     {
                                         updateData["AddedAttachedFiles"] = new String[] { fileName };
-                                        updateData["DocumentStatus"] = (Byte)DocumentInfo.DocumentStatus.CHECKED_OUT; 
+                                        updateData["DocumentStatus"] = (Byte)DocumentInfo.DocumentStatus.CHECKED_IN; 
                                     }
 
                                     if (a_reply != null)
@@ -1703,7 +1703,7 @@ namespace beldeVan
                 if (a_di != null && !String.IsNullOrEmpty(a_di.TaskCode))
                 {
                     String[] fields = new String[]{"author", "updatedDate", "documentCheckedInUser", 
-                    "documentStatus", "replies", "documentStartDate", "documentDueDate", "checkedIn"};
+                    "documentStatus", "replyText", "documentStartDate", "documentDueDate", "checkedIn"};
 
                     PSTeamSecureService.Field[][] strHist = _serviceSecured.GetTaskHistories(
                         a_di.TaskCode.ToLower(), fields);
@@ -1727,7 +1727,7 @@ namespace beldeVan
             catch (Exception expt)
             {
                 result.Add(
-                    new Dictionary<String, Object>() { {"Error", Utils.GetExceptionMessageBrief(expt)}}
+                    new Dictionary<String, Object>() { {"err", Utils.GetExceptionMessageBrief(expt)}}
                     );
             }
 

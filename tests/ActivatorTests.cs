@@ -142,6 +142,33 @@ namespace beldeVan.Tests
         }
 
         [Fact]
+        public void SelectingADocument_WithNoServer_ShowsTheHistoryError()
+        {
+            UiThread.Run(() =>
+            {
+                using (Form host = new Form())
+                {
+                    MasterCtrl master = Show(new Activator(), host);
+                    Control docView = master.Controls[1];
+                    TreeView tree = (TreeView)docView.Controls.Find("treeView", true).Single();
+                    ListView history = (ListView)docView.Controls.Find("listViewHistory", true).Single();
+
+                    // The tree is shown once, so that its window exists; its load is refused.
+                    master.InitControlsByMode(Mode.DOCUMENT_VIEW, true);
+                    Assert.True(UiThread.PumpUntil(() => ShownView(master) is LogonCtrl));
+
+                    TreeNode node = tree.Nodes.Add("Shoes");
+                    node.Tag = new DocumentInfo("Shoes#12#3");
+                    tree.SelectedNode = node;
+
+                    Assert.True(UiThread.PumpUntil(() => history.Groups["ErrorGroup"] != null));
+                    Assert.NotEmpty(history.Items);
+                    Assert.All(history.Items.Cast<ListViewItem>(), i => Assert.Same(history.Groups["ErrorGroup"], i.Group));
+                }
+            });
+        }
+
+        [Fact]
         public void ClosingThePanel_RaisesOnClosed()
         {
             UiThread.Run(() =>
