@@ -773,11 +773,17 @@ namespace beldeVan
                     if (Enum.IsDefined(typeof(PSTeamConnector.SecureServiceType), value))
                     {
                         SecureServiceType curType;
-                        curType = _secureServiceType = (SecureServiceType)Enum.Parse(typeof(PSTeamConnector.SecureServiceType), value);
+                        curType = (SecureServiceType)Enum.Parse(typeof(PSTeamConnector.SecureServiceType), value);
 
                         if (_secureServiceType != curType)
                         {
                             _secureServiceType = curType;
+                            // the binding and endpoint follow the type, so the client is built anew
+                            if (_serviceSecured.State == CommunicationState.Opened)
+                                _serviceSecured.Close();
+                            else if (_serviceSecured.State == CommunicationState.Faulted)
+                                _serviceSecured.Abort();
+                            _serviceSecured = CreatePSTeamSecureServiceClient(curType);
                             Renew();
                         }
                     }
@@ -837,6 +843,7 @@ namespace beldeVan
                             {
                                 lastPosition = totalBytesRead;
                                 bytesRead = 0;
+                                caughtExpt = null;
 
                                 try
                                 {
@@ -899,6 +906,11 @@ namespace beldeVan
                                     else
                                         _lastError = Utils.GetExceptionMessageBrief(expt);
                                 }
+                                finally
+                                {
+                                    if (sr != null)
+                                        sr.Close();
+                                }
                                 
                                 isTryAgain = false;
 
@@ -958,13 +970,13 @@ namespace beldeVan
                                     }
                                     catch(Exception){}
 
-                                    a_pathToStore = Path.Combine(a_pathToStore, filename);
+                                    a_pathToStore = Path.Combine(a_pathToStore, Path.GetFileName(filename));
 
                                 }
                                 else
                                 {
                                     a_pathToStore = Path.Combine(a_pathToStore,
-                                        System.Text.RegularExpressions.Regex.Replace(filename, "\\(\\d+\\)[\\s]?\\[\\d+\\]", String.Empty));
+                                        System.Text.RegularExpressions.Regex.Replace(Path.GetFileName(filename), "\\(\\d+\\)[\\s]?\\[\\d+\\]", String.Empty));
                                 }
 
                                 
@@ -990,14 +1002,18 @@ namespace beldeVan
                                     System.IO.File.Copy(pathToTemp, a_pathToStore, true);
                                 }
 
-                                PropertyAccessor pa = new PropertyAccessor(a_pathToStore);
+                                // A file the user chose to keep is not stamped with this version.
+                                if (isOK || !isTempFile)
+                                {
+                                    PropertyAccessor pa = new PropertyAccessor(a_pathToStore);
 
-                                String psValue = String.Format("site:{0};id:{1};version:{2}",
-                                    EndPoint, a_di.TaskCode, a_di.VersionInfo.FileVersion.ToString());
+                                    String psValue = String.Format("site:{0};id:{1};version:{2}",
+                                        EndPoint, a_di.TaskCode, a_di.VersionInfo.FileVersion.ToString());
 
-                                pa.SetProperty(PropertyAccessor.PROPERTY_PSTEAM_ID, psValue);
-                                
-                                pa.Dispose();
+                                    pa.SetProperty(PropertyAccessor.PROPERTY_PSTEAM_ID, psValue);
+
+                                    pa.Dispose();
+                                }
 
                                 try
                                 {
@@ -1392,6 +1408,8 @@ namespace beldeVan
 
                                     if (bytesRead == 0 || totalFileSize < totalBytesRead)
                                         isTryAgain = (--numTries) > 0;
+                                    else
+                                        isTryAgain = false;
                                 }
                                 while (
                                     isTryAgain

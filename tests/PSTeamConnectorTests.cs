@@ -63,6 +63,12 @@ namespace beldeVan.Tests
             Assert.Equal(PSTeamConnector.ErrorCode.FAILED_AUTH, connector.GetDocumentInfo(ref root, false));
             Assert.StartsWith("Failed Authentication for user <unknown> at http://localhost/psteam.\n", connector.LastError);
             Assert.False(connector.WasAuthenticated);
+
+            // Another service type gets a client of its own: it fails on its binding, not on the
+            // client that was already tried.
+            connector.ServiceType = "Windows";
+            Assert.Equal(PSTeamConnector.ErrorCode.FAILED_AUTH, connector.GetDocumentInfo(ref root, false));
+            Assert.EndsWith("contract 'PSTeamSecureService' allows.", connector.LastError);
         }
     }
 }
