@@ -710,11 +710,12 @@ namespace beldeVan
                                 }
                                 else
                                 {
-                                    // An existing non-empty copy is reported to MasterCtrl. The
-                                    // download below still runs afterwards.
+                                    // An existing non-empty copy is reported to MasterCtrl
+                                    // instead of downloading it again.
                                     PrintInfo(string.Format(Messages.Document_Saved_At, fileInfo.FullName));
                                     _fileName = fileName;
                                     _masterCtrl.SendOnFileDownloaded(fileInfo.FullName, !_doCheckOut);
+                                    return;
                                 }
                             }
                         }
@@ -842,7 +843,7 @@ namespace beldeVan
                         }
                         else
                         {
-                            _masterCtrl.DisplayError(_masterCtrl.ServiceConnector.LastError, this);
+                            _masterCtrl.DisplayError(Messages.Unspecified_Error, this);
                             return;
                         }
                     }
@@ -1062,13 +1063,13 @@ namespace beldeVan
                                             }
                                             string question = string.Format(Messages.Folder_Contains_Several_Documents, _documentInfo.Name, _documentInfo.TaskCode, fileName, msgDocuments);
                                             // With several matches no single document can be
-                                            // chosen. A false answer leaves the folder as the
-                                            // target and records the cancellation text in
-                                            // LastError.
+                                            // chosen. A false answer cancels the upload and
+                                            // records the cancellation text in LastError.
                                             if (!_masterCtrl.DisplayQuestion(question))
                                             {
                                                 _masterCtrl.ServiceConnector.LastError = Messages.Operation_Is_Cancelled + "\n" + question + "\n" + Messages.To_Update_The_Existed_Document;
                                                 PrintError(_masterCtrl.ServiceConnector.LastError);
+                                                return;
                                             }
                                         }
                                     }
