@@ -123,11 +123,13 @@ namespace beldeVan
         }
 
         // https://docs.microsoft.com/en-us/windows/desktop/COM/compart-win32-com-structures#propspec
-        [StructLayout(LayoutKind.Explicit, CharSet = CharSet.Unicode, Size = 8)]
+        // Sequential, so the union lands where the native struct has it: at 4 in a 32-bit
+        // process, at 8 in a 64-bit one.
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         public struct PropSpec
         {
-            [FieldOffset(0)] public Int32 ulKind; // 0 or 1 representing PRSPEC_LPWSTR or PRSPEC_PROPID
-            [FieldOffset(4)] public IntPtr Name_Or_ID; // null-terminated Unicode string or PROPID
+            public Int32 ulKind; // 0 or 1 representing PRSPEC_LPWSTR or PRSPEC_PROPID
+            public IntPtr Name_Or_ID; // null-terminated Unicode string or PROPID
 
             // frees memory pointed at by the Name_Or_ID member
             public void Free()
@@ -278,6 +280,7 @@ namespace beldeVan
                 [In] int grfMode,
                 ref IPropertyStorage propertyStorage);
 
+            [PreserveSig]
             uint Open(
                 [In, MarshalAs(UnmanagedType.Struct)]
                 ref Guid rfmtid,
@@ -296,6 +299,7 @@ namespace beldeVan
                 PropSpec[] propertySpecifications, 
                 out PropVariant propertyValues);
 
+            [PreserveSig]
             uint WriteMultiple(
                 uint numProperties, 
                 [MarshalAs(UnmanagedType.Struct)]
@@ -303,7 +307,19 @@ namespace beldeVan
                 ref PropVariant propertyValues, 
                 int propIDNameFirst);
 
+            // These hold the native vtable slots that come before Commit and Enum.
+            uint DeleteMultiple(uint numProperties, IntPtr propertySpecifications);
+
+            uint ReadPropertyNames(uint numProperties, IntPtr propIds, IntPtr names);
+
+            uint WritePropertyNames(uint numProperties, IntPtr propIds, IntPtr names);
+
+            uint DeletePropertyNames(uint numProperties, IntPtr propIds);
+
+            [PreserveSig]
             uint Commit(int commitFlags); // int = STGC
+
+            uint Revert();
 
             uint Enum(ref IEnumSTATPROPSTG enumStatProp);
         }
@@ -442,10 +458,11 @@ namespace beldeVan
                 {
                     IPropertyStorage prop_storage = null;
 
-                    // With CREATE, an existing user-defined property set of this format is
-                    // replaced, not opened. Other custom properties already in it do not carry
-                    // over into the new set.
-                    uint hres = _propSetStorage.Create(ref FMTID_UserDefinedProperties, System.IntPtr.Zero, (int)PROPSETFLAG.DEFAULT, (int)STGM.CREATE | (int)STGM.READWRITE | (int)STGM.SHARE_EXCLUSIVE, ref prop_storage);
+                    // An existing user-defined property set is opened, so the properties already
+                    // in it are kept. Only when there is none is it created.
+                    uint hres = _propSetStorage.Open(ref FMTID_UserDefinedProperties, (int)STGM.READWRITE | (int)STGM.SHARE_EXCLUSIVE, ref prop_storage);
+                    if (hres != (uint)HResults.S_OK)
+                        hres = _propSetStorage.Create(ref FMTID_UserDefinedProperties, System.IntPtr.Zero, (int)PROPSETFLAG.DEFAULT, (int)STGM.CREATE | (int)STGM.READWRITE | (int)STGM.SHARE_EXCLUSIVE, ref prop_storage);
 
                     if (hres != (uint)HResults.S_OK)
                     {
