@@ -74,6 +74,7 @@ namespace beldeVan
             catch
             {
                 stream.Position = curPos;
+                throw;
             }
 
             return ~crc32;

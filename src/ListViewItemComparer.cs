@@ -30,9 +30,8 @@ namespace beldeVan{
 
                 if (item_1 != null && item_2 != null) 
                 {
-                    // Only item_1's sub-item count is checked, so item_2 is assumed to have at
-                    // least as many columns.
-                    if (item_1.SubItems.Count > _iColumn) 
+                    // Rows without the column compare equal.
+                    if (item_1.SubItems.Count > _iColumn && item_2.SubItems.Count > _iColumn) 
                     {
                         result = String.Compare(item_1.SubItems[_iColumn].Text, item_2.SubItems[_iColumn].Text);
 

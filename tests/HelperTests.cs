@@ -106,6 +106,10 @@ namespace beldeVan.Tests
                     // The assignee is the greater row, so a descending sort puts it first.
                     Assert.True(new ListViewItemComparer(2, SortOrder.Ascending).Compare(bob, ann) > 0);
                     Assert.True(new ListViewItemComparer(2, SortOrder.Descending).Compare(bob, ann) < 0);
+
+                    // A row without the column compares equal instead of throwing.
+                    ListViewItem shortRow = list.Items.Add("cid");
+                    Assert.Equal(0, new ListViewItemComparer(1, SortOrder.Ascending).Compare(ann, shortRow));
                 }
             });
         }
@@ -132,6 +136,26 @@ namespace beldeVan.Tests
                 stream.Position = 5;
                 Assert.Equal(0xCBF43926u, crc.GetCrc32(stream));
                 Assert.Equal(5, stream.Position);
+            }
+
+            // A read error is passed on, not turned into the checksum of what was read so far.
+            using (FailingStream stream = new FailingStream(data))
+            {
+                stream.Position = 5;
+                Assert.Throws<IOException>(() => crc.GetCrc32(stream));
+                Assert.Equal(5, stream.Position);
+            }
+        }
+
+        class FailingStream : MemoryStream
+        {
+            public FailingStream(byte[] a_data) : base(a_data) { }
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                if (Position > 0)
+                    throw new IOException("read error");
+                return base.Read(buffer, offset, 4);
             }
         }
     }
