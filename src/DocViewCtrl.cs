@@ -1380,7 +1380,7 @@ namespace beldeVan
             }
 
             TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter;
-            if (lv.LabelWrap)
+            if (!lv.LabelWrap)
             {
                 flags |= TextFormatFlags.SingleLine;
             }
