@@ -16,19 +16,19 @@ namespace beldeVan.PSTeamService
 		{
 		}
 
-		public PSTeamServiceClient(string endpointConfigurationName) : base((string)endpointConfigurationName)
+		public PSTeamServiceClient(string endpointConfigurationName) : base(endpointConfigurationName)
 		{
 		}
 
-		public PSTeamServiceClient(string endpointConfigurationName, string remoteAddress) : base((string)endpointConfigurationName, (string)remoteAddress)
+		public PSTeamServiceClient(string endpointConfigurationName, string remoteAddress) : base(endpointConfigurationName, remoteAddress)
 		{
 		}
 
-		public PSTeamServiceClient(string endpointConfigurationName, EndpointAddress remoteAddress) : base((string)endpointConfigurationName, (EndpointAddress)remoteAddress)
+		public PSTeamServiceClient(string endpointConfigurationName, EndpointAddress remoteAddress) : base(endpointConfigurationName, remoteAddress)
 		{
 		}
 
-		public PSTeamServiceClient(Binding binding, EndpointAddress remoteAddress) : base((Binding)binding, (EndpointAddress)remoteAddress)
+		public PSTeamServiceClient(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress)
 		{
 		}
 
