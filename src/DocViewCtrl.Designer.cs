@@ -309,7 +309,7 @@ namespace beldeVan
             // 
             this.getHistoryBackgroundWorker.WorkerSupportsCancellation = true;
             this.getHistoryBackgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.getHistoryBackgroundWorker_DoWork);
-            this.getHistoryBackgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.getHistoryBackgroundWorker_RunWorkCompleted);
+            this.getHistoryBackgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.getHistoryBackgroundWorker_RunWorkerCompleted);
             // 
             // populateTreeBackgroundWorker
             // 

@@ -138,7 +138,7 @@ namespace beldeVan
         protected List<Dictionary<string, object>> _historyLines
             = new List<Dictionary<string, object>>();
 
-        protected SyncObject _isUpdating = (SyncObject)false;
+        protected SyncObject _isUpdating = false;
 
         /// <summary>
         /// Keys are compared case-sensitively, unlike _fileExtMap.
@@ -479,7 +479,7 @@ namespace beldeVan
             {
                 DocumentInfo trgItem = new DocumentInfo(_itemForSelect);
                 {
-                    ScheduleBackrgoundTask(
+                    ScheduleBackgroundTask(
                         new Action(
                             () =>
                             {
@@ -1089,7 +1089,7 @@ namespace beldeVan
             }
         }
 
-        private void getHistoryBackgroundWorker_RunWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void getHistoryBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _historyLines.Clear();
             // An error wins over cancellation, and both win over a result. Each of these leaves a
@@ -1187,9 +1187,9 @@ namespace beldeVan
             {
                 // Monitor is re-entrant on one thread, so this flag is what stops a nested call on
                 // the same thread from rebuilding the list while it is being filled.
-                if (!(bool)_isUpdating)
+                if (!_isUpdating)
                 {
-                    _isUpdating = (SyncObject)true;
+                    _isUpdating = true;
 
                     ClearHistoryView(false);
 
@@ -1245,7 +1245,7 @@ namespace beldeVan
 
                                             DateTime date = (DateTime)createdDate;
                                             string header = author + " " +
-                                                ((DateTime)createdDate).ToLocalTime().ToString("dd MMMM yyyy HH:mm:ss");
+                                                date.ToLocalTime().ToString("dd MMMM yyyy HH:mm:ss");
                                             ListViewGroup infoGroup =
                                                 new ListViewGroup(header, HorizontalAlignment.Left);
                                             // Group names include the line index, so each reply
@@ -1274,10 +1274,11 @@ namespace beldeVan
                                                 object startDate;
                                                 object dueDate;
                                                 // Start and due dates are shown with a status change
-                                                // unless the new status is 2.
+                                                // unless the new status is CHECKED_IN.
                                                 if (line.TryGetValue("documentstartdate", out startDate) && 
                                                     line.TryGetValue("documentduedate", out dueDate) 
-                                                    && startDate != null && dueDate != null && new_status != 2)
+                                                    && startDate != null && dueDate != null
+                                                    && new_status != (int)DocumentInfo.DocumentStatus.CHECKED_IN)
                                                 {
                                                     addText +=
                                                         string.Format(Messages.On_Until, ((DateTime) startDate).ToLocalTime().ToString("dd MMMM yyyy"),
@@ -1331,7 +1332,7 @@ namespace beldeVan
                         }
                     }
 
-                    _isUpdating = (SyncObject)false;
+                    _isUpdating = false;
                 }
             }
             finally
@@ -1697,7 +1698,7 @@ namespace beldeVan
                             // Saving it also sends documenttype, parentfolder and DocumentStatus.
                             if (taskID.EndsWith("#-1"))
                             {
-                                updData["documenttype"] = (byte)2;
+                                updData["documenttype"] = (byte)DocumentInfo.DocType.FOLDER;
                                 if (e.Node.Parent != null && e.Node.Parent.Tag != null)
                                 {
                                     DocumentInfo parentInfo = e.Node.Parent.Tag as DocumentInfo;
@@ -1705,7 +1706,7 @@ namespace beldeVan
                                     {
                                         updData["parentfolder"] = parentInfo.TaskCode;
                                     }
-                                    updData["DocumentStatus"] =(byte) 2;
+                                    updData["DocumentStatus"] = (byte)DocumentInfo.DocumentStatus.CHECKED_IN;
                                 }
                             }
                             
@@ -2090,7 +2091,7 @@ namespace beldeVan
         /// Runs method on the generic worker. It is queued if that worker is busy, chained behind
         /// the current tree load if the tree worker is busy, and otherwise started now.
         /// </summary>
-        private void ScheduleBackrgoundTask(Action method, Action callback)
+        private void ScheduleBackgroundTask(Action method, Action callback)
         {
             if (genericBackgroundWorker.IsBusy)
             {
