@@ -563,29 +563,29 @@ namespace beldeVan
                     float fWidth = listWidth;
 
                     string[] words = a_msg.Split(new char[] { ' ', '\n', '\r' });
-                    string strLTmp = string.Empty;
-                    string fsTmp = string.Empty;
-                    float strTmp;
+                    string line = string.Empty;
+                    string prevLine = string.Empty;
+                    float lineWidth;
                     int iWd = 0;
                     bool wasAdded = false;
 
                     while (iWd < words.Length)
                     {
-                        fsTmp = strLTmp;
-                        strLTmp += " " + words[iWd].Trim();
+                        prevLine = line;
+                        line += " " + words[iWd].Trim();
                         iWd += 1;
 
-                        SizeF strSize = g.MeasureString(strLTmp, listViewInfo.Font);
-                        strTmp = strSize.Width;
+                        SizeF strSize = g.MeasureString(line, listViewInfo.Font);
+                        lineWidth = strSize.Width;
 
                         // The line became too wide. The last word is dropped and iWd is stepped
                         // back, so that word starts the next line. A single word wider than the
                         // whole line has nothing to fall back to and is emitted alone.
-                        if (strTmp >= fWidth)
+                        if (lineWidth >= fWidth)
                         {
-                            if (!string.IsNullOrEmpty(fsTmp))
+                            if (!string.IsNullOrEmpty(prevLine))
                             {
-                                strLTmp = fsTmp;
+                                line = prevLine;
                                 --iWd;
                             }
                         }
@@ -600,7 +600,7 @@ namespace beldeVan
                             }
                         }
 
-                        if (!string.IsNullOrEmpty(strLTmp))
+                        if (!string.IsNullOrEmpty(line))
                         {
                             ListViewItem item;
 
@@ -609,11 +609,11 @@ namespace beldeVan
                                 wasAdded = true;
                                 // Trim removes the leading space that the concatenation adds
                                 // before every word.
-                                item = new ListViewItem(strLTmp.Trim(), a_i);
+                                item = new ListViewItem(line.Trim(), a_i);
                             }
                             else
                             {
-                                item = new ListViewItem(strLTmp.Trim());
+                                item = new ListViewItem(line.Trim());
                             }
                             item.Group = listViewInfo.Groups[a_i];
 
@@ -633,7 +633,7 @@ namespace beldeVan
                                     listViewInfo.Items.Add(item);
                                 });
 
-                            strLTmp = string.Empty;
+                            line = string.Empty;
                         }
                     }
                     g.Dispose();
@@ -807,7 +807,7 @@ namespace beldeVan
                                     // the current UTC time and the due date is 7 days later; a
                                     // start on the 1st gives a due date on the 8th.
                                     Dictionary<string, object> statusAttributes = new Dictionary<string, object>(2);
-                                    statusAttributes["documentstatus"] = (byte)1;
+                                    statusAttributes["documentstatus"] = (byte)DocumentInfo.DocumentStatus.CHECKED_OUT;
                                     DateTime startDate = DateTime.UtcNow;
                                     statusAttributes["documentstartdate"] = startDate;
                                     statusAttributes["documentduedate"] = startDate.AddDays(7);
