@@ -558,7 +558,7 @@ namespace beldeVan
                                         Object oDocumentStatus = strFields[i].GetFieldValue("DocumentStatus");
                                         if (oDocumentStatus != null && oDocumentStatus.GetType() == typeof(byte))
                                         {
-                                            Object masOriginators;
+                                            Object originator;
                                             DocumentInfo.DocumentStatus curStatus = 
                                                 (DocumentInfo.DocumentStatus)Enum.Parse(typeof(DocumentInfo.DocumentStatus),
                                                     oDocumentStatus.ToString());
@@ -566,16 +566,13 @@ namespace beldeVan
                                             if (curStatus != DocumentInfo.DocumentStatus.CHECKED_OUT)
                                                 break;
                                             
-                                            oDocumentStatus = strFields[i].GetFieldValue("Author");
-                                            masOriginators = strFields[i].GetFieldValue("Originator");
+                                            Object author = strFields[i].GetFieldValue("Author");
+                                            originator = strFields[i].GetFieldValue("Originator");
 
-                                            if(masOriginators != null)
-                                                a_info.VersionInfo.CheckOutInfo.Whom = masOriginators.ToString();
-                                            else if(oDocumentStatus != null)
-                                                a_info.VersionInfo.CheckOutInfo.Whom = oDocumentStatus.ToString();
-
-                                            oDocumentStatus = strFields[i].GetFieldValue("Author");
-                                            masOriginators = strFields[i].GetFieldValue("Originator");
+                                            if(originator != null)
+                                                a_info.VersionInfo.CheckOutInfo.Whom = originator.ToString();
+                                            else if(author != null)
+                                                a_info.VersionInfo.CheckOutInfo.Whom = author.ToString();
                                         }
                                     }
                                 }
@@ -1308,14 +1305,14 @@ namespace beldeVan
                             String parentOfUID = String.Empty;
                             int revisionOfUID = 0;
                             int sequenceOfUID = 0;
-                            String docTypeSufOfAUD = String.Empty;
+                            String docTypeSufOfUID = String.Empty;
                             String fileName = String.Empty;
 
                             int docVersion = 0;
 
                             if (a_di.IsFastView)
                             {
-                                DocumentInfo.Parse(a_di.TaskCode, out parentOfUID, out revisionOfUID, out sequenceOfUID, out docTypeSufOfAUD);
+                                DocumentInfo.Parse(a_di.TaskCode, out parentOfUID, out revisionOfUID, out sequenceOfUID, out docTypeSufOfUID);
                                 uID = String.Format("{0}#{1}", parentOfUID, revisionOfUID);
                                 fileName = fi.Name;
 
@@ -1325,19 +1322,17 @@ namespace beldeVan
                             }
                             else if (a_di.IsFolder)
                             {
-                                DocumentInfo.Parse(a_di.TaskCode, out parentOfUID, out revisionOfUID, out sequenceOfUID, out docTypeSufOfAUD);
+                                DocumentInfo.Parse(a_di.TaskCode, out parentOfUID, out revisionOfUID, out sequenceOfUID, out docTypeSufOfUID);
                                 uID = parentOfUID + "#-1";
                                 fileName = fi.Name;
                             }
                             else
                             {
-                                DocumentInfo.Parse(a_di.TaskCode, out parentOfUID, out revisionOfUID, out sequenceOfUID, out docTypeSufOfAUD);
+                                DocumentInfo.Parse(a_di.TaskCode, out parentOfUID, out revisionOfUID, out sequenceOfUID, out docTypeSufOfUID);
                                 uID = String.Format("{0}#{1}", parentOfUID, revisionOfUID);
                                 fileName = a_di.Name;
                                 a_newTaskCode = uID;
                             }
-
-                            String uid = uID;
 
                             Int64 fileSize = fi.Length;
 
@@ -1363,7 +1358,7 @@ namespace beldeVan
                                         if (bytesRead == 0 || totalFileSize < totalBytesRead)
                                         {
                                             bytesRead =
-                                            _service.GetUploadProgress(docVersion, fi.Name, strContentID, uid, _token);
+                                            _service.GetUploadProgress(docVersion, fi.Name, strContentID, uID, _token);
 
                                             sourceFileStream.Seek(bytesRead,
                                             System.IO.SeekOrigin.Begin);
@@ -1373,7 +1368,7 @@ namespace beldeVan
 
                                         bytesRead =
                                             _service.UploadFile(docVersion, fi.Name, strContentID,
-                                                fileSize, uid, _token, sourceFileStream);
+                                                fileSize, uID, _token, sourceFileStream);
 
                                         totalFileSize += bytesRead;
 
@@ -1563,9 +1558,9 @@ namespace beldeVan
                     String parentOfUID = String.Empty;
                     int revisionOfUID = -1;
                     int sequenceOfUID = 0;
-                    String docTypeSufOfAUD = String.Empty;
+                    String docTypeSufOfUID = String.Empty;
 
-                    DocumentInfo.DocType docType = DocumentInfo.Parse(a_taskCode, out parentOfUID, out revisionOfUID, out sequenceOfUID, out docTypeSufOfAUD);
+                    DocumentInfo.DocType docType = DocumentInfo.Parse(a_taskCode, out parentOfUID, out revisionOfUID, out sequenceOfUID, out docTypeSufOfUID);
 
                     if( (docType & DocumentInfo.DocType.FOLDER) == DocumentInfo.DocType.FOLDER
                         || (docType & DocumentInfo.DocType.DOCUMENT) == DocumentInfo.DocType.DOCUMENT)
@@ -1825,15 +1820,13 @@ namespace beldeVan
                                         if (user.Disabled)
                                             continue;
                                         
-                                        var lCurUsers = users;
-
                                         pUser = pUser ??
                                             delegate(AssigneeUser u)
                                             {
                                                 return String.Compare(u.Login, curUser.UserLogin, true) == 0;
                                             };
 
-                                        if (lCurUsers.FindIndex(pUser) < 0)
+                                        if (users.FindIndex(pUser) < 0)
                                         {
                                             if (!(allUsers.TryGetValue(user.UserLogin.ToLower(), out au)))
                                                 au = new AssigneeUser(user.UserLogin.ToLower());
@@ -1871,8 +1864,6 @@ namespace beldeVan
 
             if (topicUsers == null)
                 topicUsers = new Dictionary<String, List<AssigneeUser>>(StringComparer.OrdinalIgnoreCase);
-
-            List<PSTeamSecureService.User> masUsers = new List<PSTeamSecureService.User>();
 
             try
             {
