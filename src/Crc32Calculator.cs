@@ -16,7 +16,7 @@ namespace beldeVan
         {
             // 0xEDB88320 is the reflected CRC-32 polynomial; each table entry is the byte's CRC
             // after eight shift steps.
-            var initCrc = 0xEDB88320u;
+            var polynomial = 0xEDB88320u;
 
             _crc32Table = new uint[256];
 
@@ -26,7 +26,7 @@ namespace beldeVan
                 for (var j = 8; j > 0; j--)
                 {
                     if ((crc & 1) == 1)
-                        crc = (crc >> 1) ^ initCrc;
+                        crc = (crc >> 1) ^ polynomial;
                     else
                         crc >>= 1;
                 }
