@@ -309,8 +309,7 @@ namespace beldeVan
                 Byte eDocType = (Byte)a_properties[i].Val;
                 // The byte is widened to the enum's underlying int; values outside the listed
                 // members are kept as they are.
-                Byte[] v = new Byte[4] { eDocType, 0, 0, 0 };
-                DocumentType = (DocType)BitConverter.ToInt32(v, 0);
+                DocumentType = (DocType)eDocType;
               }
               else if (a_properties[i].Val.GetType() == typeof(PSTeamSecureService.DocumentType))
               {

@@ -187,14 +187,14 @@ namespace beldeVan
                 // for as well.
                 if (obj.GetType() == typeof(String))
                 {
-                    variantType = (Int16)0x001F;
+                    variantType = 0x001F;
                     pointerValue = Marshal.StringToCoTaskMemUni((String)obj);
                 }
             }
 
             public Object ToObject()
             {
-                if (variantType == (Int16)0x001F)
+                if (variantType == 0x001F)
                 {
                     return Marshal.PtrToStringUni(pointerValue);
                 }
@@ -546,7 +546,7 @@ namespace beldeVan
                     props[0].Name_Or_ID = Marshal.StringToCoTaskMemUni(a_property_name);
 
                     PropVariant[] prop_vars = new PropVariant[1];
-                    prop_vars[0].variantType = (Int16)0x0;
+                    prop_vars[0].variantType = 0x0;
 
                     hres = prop_storage.ReadMultiple(1, props, out prop_vars[0]);
 

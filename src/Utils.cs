@@ -139,7 +139,7 @@ namespace beldeVan
         public static void SetCaretPos(TextBoxBase control, int caretX, int caretY)
         {
             HandleRef v_handle = new HandleRef(control, control.Handle);
-            int nIndex = (int)Utils.SendMessage(v_handle, EM_LINEINDEX, caretY, 0) + caretX;
+            int nIndex = Utils.SendMessage(v_handle, EM_LINEINDEX, caretY, 0) + caretX;
             Utils.SendMessage(v_handle, EM_SETSEL, nIndex, nIndex);
         }
 
