@@ -391,7 +391,7 @@ namespace beldeVan
             {
                 NodeSelected(null);
                 // refresh selected node if any
-                // but only if last operation wasn't Sucsessul View 
+                // but only if last operation wasn't a successful View
                 // and not a Reply doc-s below
                 if (_masterCtrl.LastOperation != Operation.VIEW && _masterCtrl.LastOperation != Operation.REPLY)
                 {
@@ -870,7 +870,7 @@ namespace beldeVan
         private void treeView_BeforeSelect(
             object sender, TreeViewCancelEventArgs e)
         {
-            // workaround for making "Create Folder" enambled/disambled
+            // workaround for making "Create Folder" enabled/disabled
             contextMenuDocView.Items[1].Visible
                 = (e.Node.Level > 0 && !populateTreeBackgroundWorker.IsBusy && !genericBackgroundWorker.IsBusy);
         }
@@ -889,7 +889,7 @@ namespace beldeVan
 
         private void toolStripButtonView_Click(object sender, EventArgs e)
         {
-            // ask main control for Document Item selectedp
+            // ask main control for Document Item selected
             DocumentInfo info = SelectedItem;
             if (_masterCtrl != null && info != null)
             {
@@ -902,7 +902,7 @@ namespace beldeVan
 
         private void toolStripButtonCheckOut_Click(object sender, EventArgs e)
         {
-            // ask main control for Document Item selectedp
+            // ask main control for Document Item selected
             DocumentInfo info = SelectedItem;
             if (_masterCtrl != null && info != null)
             {
@@ -1779,7 +1779,7 @@ namespace beldeVan
                     DocumentInfo.GetType(di.TaskCode, out basePath);
                     if ((di.DocumentType & DocumentInfo.DocType.FOLDER) == DocumentInfo.DocType.FOLDER)
                     {
-                        // uncolapse node (and make all TreeView actions with Control.Invoke)
+                        // expand node (and make all TreeView actions with Control.Invoke)
                         prntNode.Expand();
                         treeView.Update();
 

@@ -279,7 +279,7 @@ namespace beldeVan
         public static Dictionary<string, string> ParsePSTeamIDProperty( string a_propVal )
         {
             Dictionary<string, string> result = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            // parse for string of format: "lockerId:"XYZ"; loinId:"ABC"; "
+            // parse for string of format: "lockerId:"XYZ"; loginId:"ABC"; "
             if (!String.IsNullOrEmpty(a_propVal))
             {
                 Regex re = new Regex(@"([^\s:]+)\s*:\s*([^;]*);*", RegexOptions.Compiled | RegexOptions.Singleline);
