@@ -150,12 +150,12 @@ namespace beldeVan
             basicHttp.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
             basicHttp.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
 
-            Claim client = Claim.CreateDnsClaim("localhost");
+            Claim dnsClaim = Claim.CreateDnsClaim("localhost");
 
-            PSTeamService.PSTeamServiceClient _client = new PSTeamService.PSTeamServiceClient(basicHttp,
-                                                        new EndpointAddress(new Uri(_epService), EndpointIdentity.CreateIdentity(client)));
+            PSTeamService.PSTeamServiceClient client = new PSTeamService.PSTeamServiceClient(basicHttp,
+                                                        new EndpointAddress(new Uri(_epService), EndpointIdentity.CreateIdentity(dnsClaim)));
 
-            return _client;
+            return client;
         }
 
         protected internal PSTeamSecureService.PSTeamSecureServiceClient CreatePSTeamSecureServiceClient(SecureServiceType a_type)
@@ -210,19 +210,19 @@ namespace beldeVan
 
             wsHttp.Security.Message.EstablishSecurityContext = false;
 
-            Claim client = Claim.CreateDnsClaim("localhost");
+            Claim dnsClaim = Claim.CreateDnsClaim("localhost");
 
             string ep = _epServiceSecured;
             if (a_type == SecureServiceType.Windows)
                 ep += "/win";
 
-            PSTeamSecureService.PSTeamSecureServiceClient _client = new PSTeamSecureService.PSTeamSecureServiceClient(
-                wsHttp, new EndpointAddress(new Uri(ep), EndpointIdentity.CreateIdentity(client)));
+            PSTeamSecureService.PSTeamSecureServiceClient client = new PSTeamSecureService.PSTeamSecureServiceClient(
+                wsHttp, new EndpointAddress(new Uri(ep), EndpointIdentity.CreateIdentity(dnsClaim)));
 
             // Set certificate validation
             Type t = typeof(ClientCredentials);
             ClientCredentials clientCredentials;
-            foreach (IEndpointBehavior b in _client.Endpoint.Behaviors)
+            foreach (IEndpointBehavior b in client.Endpoint.Behaviors)
             {
                 if (b.GetType() == t)
                 {
@@ -235,7 +235,7 @@ namespace beldeVan
                 }
             }
 
-            return _client;
+            return client;
 
         }
 
@@ -609,13 +609,13 @@ namespace beldeVan
                                         {
                                             for (int i = 0; i < fields.Length; i++)
                                             {
-                                                var Field = Array.FindLast(fields[i],
+                                                var statusField = Array.FindLast(fields[i],
                                                     delegate(PSTeamSecureService.Field f)
                                                     {
                                                         return String.Compare(f.Name.ToLower(), "documentstatus") == 0;
                                                     });
 
-                                                if (Field != null && ((Byte)Field.Val) < (Byte)(DocumentInfo.DocumentStatus.TEMPLATE))
+                                                if (statusField != null && ((Byte)statusField.Val) < (Byte)(DocumentInfo.DocumentStatus.TEMPLATE))
                                                 {
                                                     diChild = new DocumentInfo(fields[i], null, psc);
 
@@ -647,13 +647,13 @@ namespace beldeVan
                                         {
                                             for (int i = 0; i < fields.Length; i++)
                                             {
-                                                var Field = Array.FindLast(fields[i],
+                                                var statusField = Array.FindLast(fields[i],
                                                     delegate(PSTeamSecureService.Field f)
                                                     {
                                                         return String.Compare(f.Name.ToLower(), "documentstatus") == 0;
                                                     });
 
-                                                if (Field != null && ((Byte)Field.Val) < (Byte)(DocumentInfo.DocumentStatus.TEMPLATE))
+                                                if (statusField != null && ((Byte)statusField.Val) < (Byte)(DocumentInfo.DocumentStatus.TEMPLATE))
                                                 {
                                                     diChild = new DocumentInfo(fields[i], null, psc);
 
@@ -710,16 +710,16 @@ namespace beldeVan
                         _service = CreatePSTeamServiceClient();
                     else
                     {
-                        Claim client = Claim.CreateDnsClaim("localhost");
-                        _service.Endpoint.Address = new EndpointAddress(new Uri(_epService), EndpointIdentity.CreateIdentity(client));
+                        Claim dnsClaim = Claim.CreateDnsClaim("localhost");
+                        _service.Endpoint.Address = new EndpointAddress(new Uri(_epService), EndpointIdentity.CreateIdentity(dnsClaim));
                     }
 
                     if (_serviceSecured == null)
                         _serviceSecured = CreatePSTeamSecureServiceClient(_secureServiceType);
                     else
                     {
-                        Claim client = Claim.CreateDnsClaim("localhost");
-                        _serviceSecured.Endpoint.Address = new EndpointAddress(new Uri(_epServiceSecured), EndpointIdentity.CreateIdentity(client));
+                        Claim dnsClaim = Claim.CreateDnsClaim("localhost");
+                        _serviceSecured.Endpoint.Address = new EndpointAddress(new Uri(_epServiceSecured), EndpointIdentity.CreateIdentity(dnsClaim));
                     }
                 }
             }
