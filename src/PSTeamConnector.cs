@@ -558,7 +558,6 @@ namespace beldeVan
                                         Object oDocumentStatus = strFields[i].GetFieldValue("DocumentStatus");
                                         if (oDocumentStatus != null && oDocumentStatus.GetType() == typeof(byte))
                                         {
-                                            Object originator;
                                             DocumentInfo.DocumentStatus curStatus = 
                                                 (DocumentInfo.DocumentStatus)Enum.Parse(typeof(DocumentInfo.DocumentStatus),
                                                     oDocumentStatus.ToString());
@@ -567,7 +566,7 @@ namespace beldeVan
                                                 break;
                                             
                                             Object author = strFields[i].GetFieldValue("Author");
-                                            originator = strFields[i].GetFieldValue("Originator");
+                                            Object originator = strFields[i].GetFieldValue("Originator");
 
                                             if(originator != null)
                                                 a_info.VersionInfo.CheckOutInfo.Whom = originator.ToString();
